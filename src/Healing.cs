@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Healing : MonoBehaviour
+{
+	[SerializeField] int healingValue;
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		//heals player by givven amount
+		collision.GetComponent<IDamageable>().Healing(healingValue);
+		collision.GetComponent<HealthBarSystem>().HealthBarSync();
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StoryPointManager : MonoBehaviour
+{
+
+	[TextArea(1, 10)]
+	[SerializeField] string story;
+	[SerializeField] Canvas canvas;
+	[SerializeField] Text storyDisplay;
+
+	void Start()
+	{
+		// turns of canvas
+		canvas.enabled = false;
+	}
+
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		// checks for player
+		if(collision.GetComponent<IDamageable>().tag == 1)
+		{
+			// unhides canvas
+			canvas.enabled = true;
+			// displays story
+			storyDisplay.text = story;
+		}
+	}
+
+	private void OnTriggerExit2D(Collider2D collision)
+	{
+		// turnes of canvas
+		canvas.enabled = false;
+	}
+}
