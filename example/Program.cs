@@ -35,8 +35,8 @@ public static class Level1
 		Add<AttackHandler>(player, "hitbox", player.transform, "size", 1.5f, "animator", player.GetComponent<Animator>(), "Audio", player.AddComponent<AudioSource>());
 		player.AddComponent<Collider2D>();
 		Add<HealthBarSystem>(player, "Healthbar", player.AddComponent<Image>(), "entity", player);
-		Crow(new GameObject(), p).transform.position = new Vector3(8, 0);
-		GameObject prefab = Crow(new GameObject(), p);
+		Crow(p).transform.position = new Vector3(8, 0);
+		GameObject prefab = Crow(p);
 		Engine.scene.Remove(prefab);
 		GameObject pickup = At(-4, 0);
 		Add<Healing>(pickup, "healingValue", 25);
@@ -47,8 +47,9 @@ public static class Level1
 		Add<Trigger>(At(0, -6), "spawners", new List<Spawner> { spawner });
 	}
 
-	static GameObject Crow(GameObject crow, Player player)
+	static GameObject Crow(Player player)
 	{
+		var crow = new GameObject();
 		Add<Crow>(crow, "Maxhealth", 100, "dmg", 10, "frequency", 1f, "player", player, "hitbox", crow.transform, "size", 1.5f, "auudio", crow.AddComponent<AudioSource>());
 		Add<HealthBarSystem>(crow, "Healthbar", crow.AddComponent<Image>(), "entity", crow);
 		crow.AddComponent<Collider2D>();

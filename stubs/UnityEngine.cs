@@ -162,18 +162,18 @@ namespace UnityEngine
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 					if (colliders[i].Touches(colliders[j].transform.position, colliders[j].radius)) now.Add((colliders[i], colliders[j]));
-			foreach (var (a, b) in now.Except(touching)) Contact(a, b, "OnTriggerEnter2D");
-			foreach (var (a, b) in touching.Except(now)) Contact(a, b, "OnTriggerExit2D");
+			foreach (var (a, b) in now.Except(touching)) { Contact(a, b, "OnTriggerEnter2D"); Contact(b, a, "OnTriggerEnter2D"); }
+			foreach (var (a, b) in touching.Except(now)) { Contact(a, b, "OnTriggerExit2D"); Contact(b, a, "OnTriggerExit2D"); }
 			touching = now;
 			foreach (MonoBehaviour b in Running<MonoBehaviour>()) Send(b, "Update");
 			Time.time += Time.deltaTime;
 			Input.lastKeys = new(Input.keys);
 		}
 
-		static void Contact(Collider2D a, Collider2D b, string message)
+		// Tells the scripts on one collider's object about the other collider.
+		static void Contact(Collider2D self, Collider2D other, string message)
 		{
-			foreach (MonoBehaviour s in a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(s, message, b);
-			foreach (MonoBehaviour s in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(s, message, a);
+			foreach (MonoBehaviour s in self.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(s, message, other);
 		}
 
 		// A destroyed or unloaded object gets no more calls.
