@@ -18,7 +18,8 @@ public class ButtonScripts : MonoBehaviour
     // restarts from first level after player death
     public void RestarButton()
     {
-        // Enemy count is reset by a level win, not here.
+        // clears kills from the lost attempt
+        Tracker.enemysDefeated = 0;
         SceneManager.LoadScene("level1");
     }
 

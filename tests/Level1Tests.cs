@@ -120,6 +120,14 @@ public class Level1Tests
 	}
 
 	[Fact]
+	public void ACrowOverThePickupLeavesIt()
+	{
+		Place(crow, -4, 0);
+		Engine.Frame();
+		Assert.Single(Engine.Running<Healing>());
+	}
+
+	[Fact]
 	public void BarScaleIsHealthOverMaxHealth()
 	{
 		player.health = 40;
@@ -166,9 +174,12 @@ public class Level1Tests
 	public void MenuButtonsLoadLevel1AndQuit()
 	{
 		var buttons = new ButtonScripts();
+		crow.health = 0;
+		Engine.Frame();
 		SceneManager.LoadScene("death");
 		buttons.RestarButton();
 		Assert.Equal("level1", SceneManager.loaded);
+		Assert.Equal(0, Tracker.enemysDefeated);
 		SceneManager.LoadScene("menu");
 		buttons.StartButton();
 		Assert.Single(Engine.Running<Player>());
