@@ -28,8 +28,9 @@ public class Crow : EnemyTemplate
 
 	private void Update()
 	{
-		// Checked before acting, so a crow at zero health is destroyed before it can strike again.
+		// Checked before acting, so a crow at zero health does not strike again.
 		Death();
+		if(health <= 0) return;
 		switch(state)
 		{
 			case State.Roaming:

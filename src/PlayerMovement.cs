@@ -24,7 +24,7 @@ public class PlayerMovement : MonoBehaviour
 	public void FixedUpdate()
 	{
 		Move();
-		Aspeed = Mathf.Abs(Input.GetAxis("Horizontal") - Input.GetAxis("Vertical") + Input.GetAxis("Horizontal"));
+		Aspeed = Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"));
 		animator.SetFloat("Speed", Aspeed);
 	}
 

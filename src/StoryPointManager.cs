@@ -18,7 +18,8 @@ public class StoryPointManager : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
 		// checks for player
-		if(collision.GetComponent<IDamageable>().tag == 1)
+		IDamageable entity = collision.GetComponent<IDamageable>();
+		if(entity != null && entity.tag == 1)
 		{
 			// unhides canvas
 			canvas.enabled = true;
@@ -29,7 +30,11 @@ public class StoryPointManager : MonoBehaviour
 
 	private void OnTriggerExit2D(Collider2D collision)
 	{
-		// turnes of canvas
-		canvas.enabled = false;
+		// turnes of canvas when the player leaves
+		IDamageable entity = collision.GetComponent<IDamageable>();
+		if(entity != null && entity.tag == 1)
+		{
+			canvas.enabled = false;
+		}
 	}
 }
