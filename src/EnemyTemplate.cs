@@ -36,7 +36,7 @@ public abstract class EnemyTemplate : MonoBehaviour,IDamageable
 	/// The argument is unused; damage always comes from the serialized player reference, which must
 	/// be assigned.
 	/// </summary>
-	public void Attacked(EnemyTemplate t)
+	public void Attacked(EnemyTemplate attacker)
 	{
 		health -= player.dmg;
 	}

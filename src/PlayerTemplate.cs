@@ -30,10 +30,10 @@ public abstract class PlayerTemplate : MonoBehaviour ,IDamageable
 		}
 	}
 
-	public void Attacked(EnemyTemplate attaker)
+	public void Attacked(EnemyTemplate attacker)
 	{
 		// logic for player being attacked
-		health -= attaker.dmg;
+		health -= attacker.dmg;
 	}
 
 	public void Win()
