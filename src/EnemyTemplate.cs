@@ -59,7 +59,7 @@ public abstract class EnemyTemplate : MonoBehaviour,IDamageable
 		}
 	}
 
-	public void Healing(int HO)
+	public void Healing(int amount)
 	{
 		// unimplemented function to enemys cant be healed
 	}

@@ -11,5 +11,5 @@ public interface IDamageable
 
 	void Attacked(EnemyTemplate attacker);
 
-	void Healing(int HO);
+	void Healing(int amount);
 }

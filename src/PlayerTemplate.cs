@@ -57,10 +57,10 @@ public abstract class PlayerTemplate : MonoBehaviour ,IDamageable
 		}
 	}
 
-	public void Healing(int HO)
+	public void Healing(int amount)
 	{
 		// heals player class
-		health += HO;
+		health += amount;
 		HealthSync();
 	}
 
