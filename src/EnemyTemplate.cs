@@ -48,11 +48,11 @@ public abstract class EnemyTemplate : MonoBehaviour,IDamageable
 		foreach (Collider2D go in entity)
 		{
 			// checks if collider is player
-			PlayerTemplate attackHandler = go.GetComponent<PlayerTemplate>();
-			if (attackHandler != null)
+			PlayerTemplate target = go.GetComponent<PlayerTemplate>();
+			if (target != null)
 			{
 				// attack the player
-				attackHandler.Attacked(this);
+				target.Attacked(this);
 				// sync health bar with player
 				go.GetComponent<HealthBarSystem>().HealthBarSync();
 			}
